@@ -10,7 +10,7 @@ using UnityEngine.UI;
 public class TextManager : MonoBehaviour
 {
     [SerializeField]
-    private string confirmKeyCode = "Space";
+    private string confirmKeyCode = "space";
 
     [SerializeField]
     private Text dialogueText;
