@@ -30,7 +30,7 @@ void Step(string key)
 // Main menu: click Play.
 var menu = new GameObject("Menu").AddComponent<menuButtonHandler>();
 var play = new GameObject("Play").AddComponent<Button>();
-Host.Set(Host.Set(menu, "playButton", play), "quitButton", new GameObject("Quit").AddComponent<Button>());
+Host.Set(menu, "playButton", play, "quitButton", new GameObject("Quit").AddComponent<Button>());
 Step(null);
 Console.WriteLine("click: Play");
 play.onClick.Invoke();
@@ -42,7 +42,7 @@ scenes = 0;
 var player = new GameObject("Player");
 player.transform.position = new Vector3(0, 0.6f, 0);
 var movement = Host.Set(player.AddComponent<playerMovement>(), "player", player);
-Host.Set(Host.Set(player.AddComponent<playerScript>(), "platFormLayerMask", (LayerMask)(1 << 8)), "ignoreCollision", (LayerMask)(1 << 9));
+Host.Set(player.AddComponent<playerScript>(), "platFormLayerMask", (LayerMask)(1 << 8), "ignoreCollision", (LayerMask)(1 << 9));
 player.AddComponent<Rigidbody2D>();
 var body = player.AddComponent<CircleCollider2D>();
 player.AddComponent<AudioSource>().clip = new AudioClip { name = "Jump" };
@@ -54,12 +54,12 @@ ground.AddComponent<BoxCollider2D>().size = new Vector2(40, 1);
 var dialogueBox = new GameObject("DialogueBox");
 box = dialogueBox.AddComponent<Text>();
 var textManager = new GameObject("TextManager").AddComponent<TextManager>();
-Host.Set(Host.Set(Host.Set(textManager, "dialogueText", box), "animator", dialogueBox.AddComponent<Animator>()), "player", movement);
+Host.Set(textManager, "dialogueText", box, "animator", dialogueBox.AddComponent<Animator>(), "player", movement);
 var clips = new SoundManager.NamedAudio[3];
 string[] names = { "Click", "Fall", "Rires" };
 for (int i = 0; i < clips.Length; i++)
     clips[i] = new SoundManager.NamedAudio { name = names[i], audio = new AudioClip { name = names[i] } };
-Host.Set(Host.Set(new GameObject("SoundManager").AddComponent<SoundManager>(), "player", player), "audios", clips);
+Host.Set(new GameObject("SoundManager").AddComponent<SoundManager>(), "player", player, "audios", clips);
 var world = new GameObject("World");
 Host.Set(world.AddComponent<OutOfWorld>(), "player", player);
 new GameObject("Intro").AddComponent<triggerIntro>();

@@ -27,7 +27,7 @@ public abstract class GameTest
         player = new GameObject("Player");
         player.transform.position = new Vector3(0, 0.6f, 0);
         movement = Host.Set(player.AddComponent<playerMovement>(), "player", player);
-        Host.Set(Host.Set(player.AddComponent<playerScript>(), "platFormLayerMask", (LayerMask)(1 << 8)), "ignoreCollision", (LayerMask)(1 << 9));
+        Host.Set(player.AddComponent<playerScript>(), "platFormLayerMask", (LayerMask)(1 << 8), "ignoreCollision", (LayerMask)(1 << 9));
         player.AddComponent<Rigidbody2D>();
         body = player.AddComponent<CircleCollider2D>();
         player.AddComponent<AudioSource>().clip = new AudioClip { name = "Jump" };
@@ -40,16 +40,21 @@ public abstract class GameTest
         box = dialogueBox.AddComponent<Text>();
         boxAnimator = dialogueBox.AddComponent<Animator>();
         var textManager = new GameObject("TextManager").AddComponent<TextManager>();
-        Host.Set(Host.Set(Host.Set(textManager, "dialogueText", box), "animator", boxAnimator), "player", movement);
+        Host.Set(textManager, "dialogueText", box, "animator", boxAnimator, "player", movement);
         string[] clips = { "Click", "Fall", "Rires", "Pleurs", "game-over", "Apparition", "Valide", "Invalide",
             "Applaudissements", "Chime", "Coin", "Bip" };
         var audios = clips.Select(c => new SoundManager.NamedAudio { name = c, audio = new AudioClip { name = c } }).ToArray();
-        Host.Set(Host.Set(new GameObject("SoundManager").AddComponent<SoundManager>(), "player", player), "audios", audios);
+        Host.Set(Add<SoundManager>("SoundManager"), "player", player, "audios", audios);
     }
 
     protected static T Add<T>(string name) where T : Component, new()
     {
         return new GameObject(name).AddComponent<T>();
+    }
+
+    protected static Component Add(Type script, string name)
+    {
+        return (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(script).Invoke(new GameObject(name), null);
     }
 
     protected static string[] Lines(string file, params string[] ids)

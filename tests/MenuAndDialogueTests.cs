@@ -10,7 +10,7 @@ public class MenuAndDialogueTests : GameTest
         var menu = Add<menuButtonHandler>("Menu");
         var play = Add<Button>("Play");
         var quit = Add<Button>("Quit");
-        Host.Set(Host.Set(menu, "playButton", play), "quitButton", quit);
+        Host.Set(menu, "playButton", play, "quitButton", quit);
         Host.Frame();
 
         play.onClick.Invoke();
