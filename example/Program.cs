@@ -38,7 +38,7 @@ Report();
 
 // level0.
 Host.NewScene();
-scenes = 0;
+sounds = scenes = 0;
 var player = new GameObject("Player");
 player.transform.position = new Vector3(0, 0.6f, 0);
 var movement = Host.Set(player.AddComponent<playerMovement>(), "player", player);
