@@ -85,9 +85,10 @@ public class TextManager : MonoBehaviour
         TextAsset file = Resources.Load<TextAsset>(path);
         // Replaces the previous file's lines, but dialogue already queued stays in the queue.
         instance.textList = new List<TextInfo>();
-        // Every line, including the last, must hold an id, a tab, then the text; text after a
-        // second tab is dropped and a trailing \r stays in the text.
-        string[] lines = file.text.Split('\n');
+        // Empty lines, such as the one after a final newline, are skipped; every other line must
+        // hold an id, a tab, then the text. Text after a second tab is dropped and a trailing \r
+        // stays in the text.
+        string[] lines = file.text.Split(new char[] { '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
         foreach (string s in lines)
         {
             string[] tabs = s.Split('\t');

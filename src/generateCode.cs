@@ -11,6 +11,7 @@ public class generateCode : MonoBehaviour {
     private doorLocker doorlocker;
     [SerializeField]
     private int position;
+    private Texture2D qrTexture;
 
     /// <summary>
     /// Width and height set the matrix size, and the returned array must match the texture it
@@ -37,7 +38,10 @@ public class generateCode : MonoBehaviour {
         // The label is 1-based: position 2 encodes "3 : " followed by the third code digit, so
         // position must be 0 to 3.
         int correctPosition = position + 1;
-        Texture2D qrTexture = generateQR((correctPosition) + " : " + doorlocker.getCode()[position]);
+        // The texture made on the previous entry is released before a new one replaces it.
+        if (qrTexture)
+            Destroy(qrTexture);
+        qrTexture = generateQR((correctPosition) + " : " + doorlocker.getCode()[position]);
         image.enabled = true;
         image.material.SetTexture("_MainTex", qrTexture);
     }

@@ -25,6 +25,11 @@ namespace UnityEngine
             return o is not null && !o.destroyed;
         }
 
+        public static void Destroy(Object obj)
+        {
+            obj.destroyed = true;
+        }
+
         public static Object FindObjectOfType(Type type)
         {
             foreach (GameObject go in Host.Objects)

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -44,6 +46,25 @@ public class MenuAndDialogueTests : GameTest
         Assert.False(boxAnimator.GetBool("IsOpen"));
         Assert.False(movement.getTalking());
         Assert.Equal(2, Host.Played.Count);
+    }
+
+    [Fact]
+    public void J2_FileEndingInNewlineLoads()
+    {
+        string file = Path.Combine(AppContext.BaseDirectory, "Resources", "newline.txt");
+        File.WriteAllText(file, "0\tHello\n");
+        try
+        {
+            Host.Frame();
+            TextManager.Load("newline");
+            TextManager.QueueDialogue("0");
+            TextManager.StartDialogue();
+            Assert.Equal("Hello", box.text);
+        }
+        finally
+        {
+            File.Delete(file);
+        }
     }
 
     [Fact]
