@@ -8,7 +8,7 @@ using ZXing;
 public class DoorTests : GameTest
 {
     [Fact]
-    public void J11_OpenDoorSetsDoorOpenAndExitAsksForLevel4()
+    public void OpenDoorSetsDoorOpenAndExitAsksForLevel4()
     {
         var door = Add<doorOpener>("Door");
         var animator = door.gameObject.AddComponent<Animator>();
@@ -23,7 +23,7 @@ public class DoorTests : GameTest
     [Theory]
     [InlineData("level2", "Valide")]
     [InlineData("level3", "Applaudissements")]
-    public void J11_FrontDoorOpensWithItsSoundAndLinesThenItsKeyAsksForItsLevel(string level, string sound)
+    public void FrontDoorOpensWithItsSoundAndLinesThenItsKeyAsksForItsLevel(string level, string sound)
     {
         var door = Host.Set(Add<doorFrontOpener>("Door"), "level", level, "dialogueFile", "level0", "dialogueLine", new[] { "2", "6" });
         door.gameObject.AddComponent<Animator>();
@@ -41,7 +41,7 @@ public class DoorTests : GameTest
     }
 
     [Fact]
-    public void J11_UpDoorDisablesItsColliderAndShowsLine5()
+    public void UpDoorDisablesItsColliderAndShowsLine5()
     {
         var door = Add<doorUpOpener>("UpDoor");
         door.gameObject.AddComponent<Animator>();
@@ -54,7 +54,7 @@ public class DoorTests : GameTest
     }
 
     [Fact]
-    public void J12_KeyPlaysChimeAndHidesTheDoorAndItselfOnce()
+    public void KeyPlaysChimeAndHidesTheDoorAndItselfOnce()
     {
         var door = new GameObject("Door");
         var key = Host.Set(Add<KeyDoorScript>("Key"), "player", player, "door", door);
@@ -67,14 +67,14 @@ public class DoorTests : GameTest
     }
 
     [Fact]
-    public void J12_CoinOpensTheLevel50DoorWhoseEndingQuits()
+    public void CoinOpensTheLevel50DoorWhoseEndingQuits()
     {
         var door = Host.Set(Add<doorFrontOpener50>("Door"), "dialogueFile", "level5-1", "dialogueLine", new[] { "6", "5" });
         PlayEnding(door, Host.Set(Add<coinTaken>("Coin"), "door", door), Lines("level5-1", "6", "5"));
     }
 
     [Fact]
-    public void J12_CoinOpensTheLevel51DoorWhoseEndingQuits()
+    public void CoinOpensTheLevel51DoorWhoseEndingQuits()
     {
         var door = Add<doorFrontOpener51>("Door");
         PlayEnding(door, Host.Set(Add<coinTaken1>("Coin"), "door", door), Lines("level5-1", "5", "6"));
@@ -160,7 +160,7 @@ public class DoorTests : GameTest
     }
 
     [Fact]
-    public void J13_TheCodeReadOutOpensTheDoor()
+    public void TheCodeReadOutOpensTheDoor()
     {
         BuildCodeLock();
         var reader = Host.Set(Add<readCode>("Reader"), "doorLocker", locker);
@@ -180,7 +180,7 @@ public class DoorTests : GameTest
     }
 
     [Fact]
-    public void J13_AWrongCodeIsRefusedAndDeleteAndQuitClearThePad()
+    public void AWrongCodeIsRefusedAndDeleteAndQuitClearThePad()
     {
         BuildCodeLock();
         OpenLockPad();
@@ -205,7 +205,7 @@ public class DoorTests : GameTest
     }
 
     [Fact]
-    public void J14_QrClueDecodesToItsPositionAndTheCodesDigit()
+    public void QrClueDecodesToItsPositionAndTheCodesDigit()
     {
         var codeLock = Add<doorLocker>("Locker");
         var image = Add<Image>("Clue");
@@ -226,7 +226,7 @@ public class DoorTests : GameTest
     }
 
     [Fact]
-    public void J15_Level4LockScreenShowsItsLinesThenHandsBackTheBoxAndOpensTheDoor()
+    public void Level4LockScreenShowsItsLinesThenHandsBackTheBoxAndOpensTheDoor()
     {
         var lockScreen = new GameObject("LockPad");
         lockScreen.SetActive(false);

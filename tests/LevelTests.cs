@@ -10,7 +10,7 @@ public class LevelTests : GameTest
     [InlineData(typeof(triggerIntroLevel50), "level5-0", "0", "")]
     [InlineData(typeof(triggerIntroLevel51), "level5-1", "0 1 2", "")]
     [InlineData(typeof(launchDialogueEnter), "level4", "11 12", "Pleurs")]
-    public void J3_IntroShowsItsLinesInOrderAtStart(Type script, string file, string ids, string sound)
+    public void IntroShowsItsLinesInOrderAtStart(Type script, string file, string ids, string sound)
     {
         Add(script, "Intro");
         Host.Frame();
@@ -19,7 +19,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J3_LaunchDialogueShowsLine4OnTheRightMouseButtonAfterItsIntro()
+    public void LaunchDialogueShowsLine4OnTheRightMouseButtonAfterItsIntro()
     {
         Host.Set(Add<launchDialogue>("Launcher"), "player", movement);
         Host.Frame();
@@ -33,7 +33,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J4_TransitionPlaysGameOverAndAsksForLevel1AfterItsLastLine()
+    public void TransitionPlaysGameOverAndAsksForLevel1AfterItsLastLine()
     {
         Host.Set(Add<transitionScript>("Transition"), "player", movement);
         Host.Frame();
@@ -45,7 +45,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J4_EnterTransitionEndOpensItsDoorAfterItsLines()
+    public void EnterTransitionEndOpensItsDoorAfterItsLines()
     {
         var door = Add<doorOpener>("Door");
         var doorAnimator = door.gameObject.AddComponent<Animator>();
@@ -58,7 +58,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J4_TakeKeyHidesTheKeyAndAsksForLevel51AfterItsLines()
+    public void TakeKeyHidesTheKeyAndAsksForLevel51AfterItsLines()
     {
         var key = Add<SpriteRenderer>("Key");
         var noSprite = new Sprite();
@@ -74,7 +74,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J4_OpenTransitionEndDoorFreezesThePlayerAndAsksForLevel50AfterItsLine()
+    public void OpenTransitionEndDoorFreezesThePlayerAndAsksForLevel50AfterItsLine()
     {
         var door = Add<doorFrontOpenerTransitionEnd>("Door");
         door.gameObject.AddComponent<Animator>();
@@ -98,7 +98,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J5_ArrowKeysWalkFlipAndJumpOnTheGround()
+    public void ArrowKeysWalkFlipAndJumpOnTheGround()
     {
         var rigidbody = player.GetComponent<Rigidbody2D>();
         var animator = player.GetComponent<Animator>();
@@ -124,7 +124,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J5_KeysDoNothingWhileTalkingAndAWallInTheAirStopsThePlayer()
+    public void KeysDoNothingWhileTalkingAndAWallInTheAirStopsThePlayer()
     {
         var rigidbody = player.GetComponent<Rigidbody2D>();
         movement.setTalking(true);
@@ -150,7 +150,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J6_HeldLeftButtonMovesTowardTheCursorAndFacesIt()
+    public void HeldLeftButtonMovesTowardTheCursorAndFacesIt()
     {
         Add<Camera>("Main Camera").transform.position = new Vector3(0, 0, -10);
         var mover = new GameObject("MousePlayer");
@@ -169,7 +169,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J7_CameraFollowsThePlayersXAndY()
+    public void CameraFollowsThePlayersXAndY()
     {
         var camera = new GameObject("Camera");
         camera.transform.position = new Vector3(0, 0, -10);
@@ -182,7 +182,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J8_FallsReturnToTheNewestSavePoint()
+    public void FallsReturnToTheNewestSavePoint()
     {
         var world = Host.Set(Add<OutOfWorld>("World"), "player", player);
         var older = Host.Set(Add<SavePoint>("SaveA"), "borderWorldGO", world.gameObject);
@@ -206,7 +206,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J9_TriggerDeathTauntsAfterEachFallThenAsksForTransition()
+    public void TriggerDeathTauntsAfterEachFallThenAsksForTransition()
     {
         var world = Host.Set(Add<OutOfWorld>("World"), "player", player);
         var zone = Host.Set(Add<triggerDeath>("DeathZone"), "outOfWorld", world.gameObject);
@@ -233,7 +233,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J9_Level50BridgeAppearsAfterTheFirstFallOnly()
+    public void Level50BridgeAppearsAfterTheFirstFallOnly()
     {
         var world = Host.Set(Add<OutOfWorld>("World"), "player", player);
         var bridge = Add<Animator>("Bridge");
@@ -254,7 +254,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J9_Level51BridgeAppearsOnceWithItsLine()
+    public void Level51BridgeAppearsOnceWithItsLine()
     {
         var bridge = Add<Animator>("Bridge");
         var zone = Host.Set(Add<triggerDeathLevel51>("DeathZone"), "bridgeAnim", bridge, "player", movement);
@@ -270,7 +270,7 @@ public class LevelTests : GameTest
     [InlineData(typeof(triggerCongratulation), "level0", "2")]
     [InlineData(typeof(triggerCongratulationLevel50), "level5-0", "1")]
     [InlineData(typeof(triggerCongratulationLevel51), "level5-1", "3")]
-    public void J10_CongratulationShowsItsLineOnce(Type script, string file, string id)
+    public void CongratulationShowsItsLineOnce(Type script, string file, string id)
     {
         var goal = Add(script, "Goal").gameObject;
         Host.Frame();

@@ -7,7 +7,7 @@ using Xunit;
 public class MenuAndDialogueTests : GameTest
 {
     [Fact]
-    public void J1_PlayAsksForLevel0AndQuitQuits()
+    public void PlayAsksForLevel0AndQuitQuits()
     {
         var menu = Add<menuButtonHandler>("Menu");
         var play = Add<Button>("Play");
@@ -23,7 +23,7 @@ public class MenuAndDialogueTests : GameTest
     }
 
     [Fact]
-    public void J2_DialogueShowsOneQueuedLinePerConfirmThenCloses()
+    public void DialogueShowsOneQueuedLinePerConfirmThenCloses()
     {
         Host.Frame();
         TextManager.Load("level0");
@@ -49,7 +49,7 @@ public class MenuAndDialogueTests : GameTest
     }
 
     [Fact]
-    public void J2_FileEndingInNewlineLoads()
+    public void FileEndingInNewlineLoads()
     {
         string file = Path.Combine(AppContext.BaseDirectory, "Resources", "newline.txt");
         File.WriteAllText(file, "0\tHello\n");
@@ -68,7 +68,7 @@ public class MenuAndDialogueTests : GameTest
     }
 
     [Fact]
-    public void J2_SpecificStringAndChangedKeyTextAndAnimatorTakeEffect()
+    public void SpecificStringAndChangedKeyTextAndAnimatorTakeEffect()
     {
         var otherText = Add<Text>("OtherBox");
         var otherAnimator = otherText.gameObject.AddComponent<Animator>();
