@@ -41,7 +41,7 @@ public class generateCode : MonoBehaviour {
         // The texture made on the previous entry is released before a new one replaces it.
         if (qrTexture)
             Destroy(qrTexture);
-        qrTexture = generateQR((correctPosition) + " : " + doorlocker.getCode()[position]);
+        qrTexture = generateQR(correctPosition + " : " + doorlocker.getCode()[position]);
         image.enabled = true;
         image.material.SetTexture("_MainTex", qrTexture);
     }

@@ -8,7 +8,6 @@ public class transitionScript : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // The 4 is passed as SoundManager defines it.
         SoundManager.PlaySound("game-over", 4);
         TextManager.Load("transition");
         // Queue order sets display order; keys "0" to "7" from the "transition" text set.
